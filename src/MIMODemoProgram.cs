@@ -9,7 +9,6 @@ using Agilent.AgM938x.Interop;
 using Agilent.AgM9300.Interop;
 using Agilent.Autobot.Lib;
 using Agilent.SA.Vsa;
-using Agilent.AgM9018.Interop;
 using Application = System.Windows.Forms.Application;
 
 namespace MIMOTestPlan
