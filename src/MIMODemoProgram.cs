@@ -2242,7 +2242,7 @@ namespace MIMOTestPlan
         }
 
 		/// <summary>
-		/// Copies the resource strings and simulate flag from the form, opens the hardware, pushes
+		/// Copies the resource strings, simulate flag and channel count from the form, opens the hardware, pushes
 		/// the current settings and loads the default waveform set. The channel count is locked
 		/// while hardware is open, because every per-channel array is walked up to numChannels.
 		/// </summary>
@@ -2261,6 +2261,7 @@ namespace MIMOTestPlan
             M9381resource[3] = vsg4ResourceStringBox.Text;
 			M9300resource = referenceResourceStringBox.Text;
 			simulateHardware = simulateBox.Checked;
+            numChannels = (int)numChannelsControl.Value;
             examplesDirectory = @"C:\Program Files (x86)\Agilent\M938x\Example Waveforms\";
             applicationDirectory = Application.StartupPath + @"\";
             testStatusLabel.Text = "Initializing Hardware";
@@ -2311,6 +2312,7 @@ namespace MIMOTestPlan
 		{
             testStatusLabel.Text = "Closing Hardware";
             closePxiHardware();
+            numChannels = 0;
             testStatusLabel.Text = "Press Init to Start";
             closeButton.Enabled = false;
             initButton.Enabled = true;
@@ -2720,13 +2722,13 @@ namespace MIMOTestPlan
             testStatusLabel.Text = "Waveform playback initiated";
         }
         /// <summary>
-        /// Uploads nine zero samples under wfName after removing any arb already using that name.
-        /// Nine values is an odd count of interleaved I/Q values. The given RMS is stored with it
-        /// so the level matches the real waveform. scaleFactor is not used; the upload passes 1.
+        /// Uploads five zero I/Q pairs (ten interleaved values) under wfName after removing any arb
+        /// already using that name. The given RMS is stored with it so the level matches the real
+        /// waveform. scaleFactor is not used; the upload passes 1.
         /// </summary>
         private void createZerosWaveform(ref IAgM938xEx vsg, string wfName, double sampleRate, double rmsValue, double scaleFactor)
         {
-            double[] waveformData = new double[9] { 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f };
+            double[] waveformData = new double[10] { 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f };
 
             vsg.Modulation.IQ.RemoveArb(wfName);
             vsg.Modulation.IQ.UploadArbDoubles(wfName, ref waveformData, sampleRate, rmsValue, 1);

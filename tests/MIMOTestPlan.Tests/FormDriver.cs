@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Agilent.AgM938x.Interop;
+
+namespace MIMOTestPlan.Tests
+{
+    /// <summary>
+    /// Drives the main window as a user does: a click raises the control's own Click event, so the
+    /// handler that InitializeComponent wired runs. Message boxes are closed as they open and their
+    /// texts kept in Boxes.
+    /// </summary>
+    sealed class FormDriver : IDisposable
+    {
+        const BindingFlags Members = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+        public readonly MIMODemoProgram Form = new MIMODemoProgram();
+        public readonly List<string> Boxes = new List<string>();
+        readonly Timer boxCloser = new Timer { Interval = 20 };
+
+        public FormDriver()
+        {
+            boxCloser.Tick += (sender, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    Boxes.Add((string)box.GetType().GetField("msgbox_text", Members).GetValue(box));
+                    box.Close();
+                }
+            };
+            boxCloser.Start();
+        }
+
+        public T Get<T>(string field)
+        {
+            return (T)typeof(MIMODemoProgram).GetField(field, Members).GetValue(Form);
+        }
+
+        public object Call(string method, params object[] args)
+        {
+            return typeof(MIMODemoProgram).GetMethod(method, Members).Invoke(Form, args);
+        }
+
+        public void Click(string control)
+        {
+            typeof(Control).GetMethod("OnClick", Members).Invoke(Get<Control>(control), new object[] { EventArgs.Empty });
+        }
+
+        public string[] Items(string listBox)
+        {
+            return Get<ListBox>(listBox).Items.Cast<object>().Select(i => i.ToString()).ToArray();
+        }
+
+        public AgM938xClass Vsg(int channel)
+        {
+            return (AgM938xClass)Form.M9381[channel];
+        }
+
+        /// <summary>Ticks Simulated Hardware (and Use 89600 VSA if asked), sets the channel count and presses Init.</summary>
+        public void Init(int channels = 2, bool useVsa = false)
+        {
+            Get<NumericUpDown>("numChannelsControl").Value = channels;
+            Get<CheckBox>("simulateBox").Checked = true;
+            Get<CheckBox>("useVSACheckBox").Checked = useVsa;
+            Click("initButton");
+        }
+
+        public void Dispose()
+        {
+            boxCloser.Stop();
+            Form.Dispose();
+        }
+    }
+}
