@@ -2565,6 +2565,8 @@ namespace MIMOTestPlan
                     fileName.Add(name);
                 }
                 LoadWaveforms(M9381, newWaveformNameTextBox.Text.ToString(), fInfo1.DirectoryName + @"\", fileName);
+                updateWaveformListUI();
+                waveformListBox.SelectedItem = newWaveformNameTextBox.Text.ToString();
                 if (ModEnableControl.Checked)
                     playWaveform();
                 testStatusLabel.Text = "Waveform " + newWaveformNameTextBox.Text.ToString() + " Loaded chan 1: " + fInfo1.Name;
@@ -2574,8 +2576,6 @@ namespace MIMOTestPlan
                     testStatusLabel.Text = testStatusLabel.Text + " chan 3: " + fInfo3.Name;
                 if (numChannels > 3)
                     testStatusLabel.Text = testStatusLabel.Text + " chan 4: " + fInfo4.Name;
-
-                updateWaveformListUI();
             }
             catch (Exception ex)
             {
@@ -3391,7 +3391,7 @@ namespace MIMOTestPlan
 
                     FileInfo info = new FileInfo(filePath + fileName);
                     long fileSize = info.Length / 2;
-                    double fileRunTime = fileSize / arbSampleRate;
+                    double fileRunTime = fileSize / 2 / arbSampleRate;
                     if (fileRunTime < (timeToLoad + startTime))
                     {
                         Exception ex = new Exception("Waveform shorter than requested time");
@@ -3497,10 +3497,10 @@ namespace MIMOTestPlan
                     // Now read the waveform and markers
 
                     FileInfo info = new FileInfo(filePath + fileName);
-                    // For .bin files the run time uses 8-byte values, but the same doubled-rate
-                    // rule sets how many values to skip and load.
+                    // For .bin files the values are 8 bytes; the run time counts I/Q pairs as above,
+                    // and the same doubled-rate rule sets how many values to skip and load.
                     long fileSize = info.Length / 8;
-                    double fileRunTime = fileSize / arbSampleRate;
+                    double fileRunTime = fileSize / 2 / arbSampleRate;
                     if (fileRunTime < (timeToLoad + startTime))
                     {
                         Exception ex = new Exception("Waveform shorter than requested time");
@@ -3970,16 +3970,20 @@ namespace MIMOTestPlan
             }
             waveforms.Clear();
             sequences.Clear();
+            seqRMSValues.Clear();
+            seqScaleValues.Clear();
         }
 
         /// <summary>
         /// Reads sequence lines as: name, waveform 1, repeat count 1, then an optional waveform 2
-        /// and repeat count 2. Only the list is cleared here; earlier sequences stay on the
+        /// and repeat count 2. Only the lists are cleared here; earlier sequences stay on the
         /// hardware until removed by name or by a reset.
         /// </summary>
         public void LoadSequencesFromFile(string filename)
         {
             sequences.Clear();
+            seqRMSValues.Clear();
+            seqScaleValues.Clear();
             FileStream inputFile = new FileStream(filename, FileMode.Open);
             TextReader myReader = new StreamReader(inputFile);
 

@@ -10,13 +10,14 @@ namespace MIMOTestPlan.Tests
     /// <summary>
     /// Drives the main window as a user does: a click raises the control's own Click event, so the
     /// handler that InitializeComponent wired runs. Message boxes are closed as they open and their
-    /// texts kept in Boxes.
+    /// texts kept in Boxes; a file dialog is answered with the next of Picks, or cancelled.
     /// </summary>
     sealed class FormDriver : IDisposable
     {
         const BindingFlags Members = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
         public readonly MIMODemoProgram Form = new MIMODemoProgram();
         public readonly List<string> Boxes = new List<string>();
+        public readonly Queue<string> Picks = new Queue<string>();
         readonly Timer boxCloser = new Timer { Interval = 20 };
 
         public FormDriver()
@@ -27,6 +28,11 @@ namespace MIMOTestPlan.Tests
                 {
                     Boxes.Add((string)box.GetType().GetField("msgbox_text", Members).GetValue(box));
                     box.Close();
+                }
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "DialogForm").ToList())
+                {
+                    Get<OpenFileDialog>("openFileDialog1").FileName = Picks.Count > 0 ? Picks.Dequeue() : "";
+                    dialog.Close();
                 }
             };
             boxCloser.Start();
