@@ -2236,6 +2236,7 @@ namespace MIMOTestPlan
             sw.Start();
             measEVM(false, ref peakLevels);
             addResultsFooter("EVM speed: ",sw.ElapsedMilliseconds);
+            measSEM(false, peakLevels);
             testStatusLabel.Text = "Measurement Complete";
             resultsBox.Text = resultsString;
             Cursor.Current = Cursors.Default;
