@@ -73,6 +73,7 @@ namespace MIMOTestPlan
         private Label label1;
         private TextBox vsg1ResourceStringBox;
         private Button closeButton;
+        private Button monitorButton;
         private Button initButton;
         private OpenFileDialog openFileDialog1;
         private StatusStrip statusStrip1;
@@ -516,6 +517,7 @@ namespace MIMOTestPlan
             this.vsg1ResourceStringBox = new TextBox();
             this.label1 = new Label();
             this.closeButton = new Button();
+            this.monitorButton = new Button();
             this.initButton = new Button();
             this.openFileDialog1 = new OpenFileDialog();
             this.statusStrip1 = new StatusStrip();
@@ -663,6 +665,16 @@ namespace MIMOTestPlan
             this.closeButton.Text = "Close";
             this.closeButton.UseVisualStyleBackColor = true;
             this.closeButton.Click += new System.EventHandler(this.closeButton_Click);
+            // 
+            // monitorButton
+            // 
+            this.monitorButton.Location = new System.Drawing.Point(208, 15);
+            this.monitorButton.Name = "monitorButton";
+            this.monitorButton.Size = new System.Drawing.Size(58, 23);
+            this.monitorButton.TabIndex = 10;
+            this.monitorButton.Text = "Monitor";
+            this.monitorButton.UseVisualStyleBackColor = true;
+            this.monitorButton.Click += new System.EventHandler(this.monitorButton_Click);
             // 
             // initButton
             // 
@@ -1722,6 +1734,7 @@ namespace MIMOTestPlan
             this.hwConfigPage.Controls.Add(this.initButton);
             this.hwConfigPage.Controls.Add(this.simulateBox);
             this.hwConfigPage.Controls.Add(this.closeButton);
+            this.hwConfigPage.Controls.Add(this.monitorButton);
             this.hwConfigPage.Location = new System.Drawing.Point(4, 22);
             this.hwConfigPage.Name = "hwConfigPage";
             this.hwConfigPage.Padding = new Padding(3);
@@ -3551,9 +3564,16 @@ namespace MIMOTestPlan
 
         #endregion
 
+        /// <summary>
+        /// After Init, opens a monitor window for each open generator.
+        /// </summary>
         private void monitorButton_Click(object sender, EventArgs e)
         {
-
+            if (mInitComplete)
+            {
+                for (int count = 0; count < numChannels; count++)
+                    new vsgMonitor(M9381[count]).Show();
+            }
         }
 
         private void scaleOffsetBox_TextChanged(object sender, EventArgs e)

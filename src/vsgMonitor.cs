@@ -12,6 +12,8 @@ namespace MIMOTestPlan
     {
 
         public IAgM938x M9381;
+        // Set while updateGuiControls fills the controls, so their changed events send nothing back.
+        private bool readingInstrument = false;
         internal System.Windows.Forms.GroupBox AnalogBox;
         internal System.Windows.Forms.NumericUpDown Amp_dBmControl;
         internal System.Windows.Forms.Label Frequency;
@@ -41,12 +43,13 @@ namespace MIMOTestPlan
             InitializeComponent();
             M9381 = myM9381;
 
-            // Each assignment that changes a control raises its changed event, so readGuiControls
-            // and Apply also run from here.
+            // Each assignment that changes a control raises its changed event, which sends nothing
+            // back while the controls are being filled, so opening the window only reads.
             updateGuiControls();
         }
         private void updateGuiControls()
         {
+            readingInstrument = true;
             // Value throws ArgumentOutOfRangeException outside the designer limits: 1 to 6000 MHz,
             // -130 to 19 dBm, -80 to 80 MHz offset, -20 to 0 dB. Hz are shown as MHz, so 2.4e9 Hz
             // reads 2400.
@@ -57,6 +60,7 @@ namespace MIMOTestPlan
             RfEnableControl.Checked = M9381.RF.OutputEnabled;
             ModEnableControl.Checked = M9381.Modulation.Enabled;
             AlcEnableControl.Checked = M9381.ALC.Enabled;
+            readingInstrument = false;
             // Processes pending window messages so the new values are drawn before returning.
             Application.DoEvents();
         }
@@ -67,7 +71,8 @@ namespace MIMOTestPlan
         //This handles any Numeric up down control changing
         private void M9381_ValueChanged(object sender, System.EventArgs e)
         {
-            readGuiControls();
+            if (!readingInstrument)
+                readGuiControls();
         }
         /// <summary>
         /// Any single change writes all seven settings, then Apply commits them together.

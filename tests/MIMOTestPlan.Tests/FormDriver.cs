@@ -38,9 +38,14 @@ namespace MIMOTestPlan.Tests
             boxCloser.Start();
         }
 
+        public static T Field<T>(object target, string field)
+        {
+            return (T)target.GetType().GetField(field, Members).GetValue(target);
+        }
+
         public T Get<T>(string field)
         {
-            return (T)typeof(MIMODemoProgram).GetField(field, Members).GetValue(Form);
+            return Field<T>(Form, field);
         }
 
         public object Call(string method, params object[] args)
@@ -48,9 +53,14 @@ namespace MIMOTestPlan.Tests
             return typeof(MIMODemoProgram).GetMethod(method, Members).Invoke(Form, args);
         }
 
+        public static void Click(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", Members).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
         public void Click(string control)
         {
-            typeof(Control).GetMethod("OnClick", Members).Invoke(Get<Control>(control), new object[] { EventArgs.Empty });
+            Click(Get<Control>(control));
         }
 
         public string[] Items(string listBox)
