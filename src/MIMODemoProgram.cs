@@ -2805,7 +2805,8 @@ namespace MIMOTestPlan
                         hardwareDetailsTextBox.Text += "Number of M9391A VSAs: " + vChas.Receivers.Count + Environment.NewLine;
                     }
                     vChas.ConfigureChassis();
-                    vChas.SetupDevice(new ResponseLogger());
+                    returnVal = new ResponseLogger();
+                    vChas.SetupDevice(returnVal);
 
                     if (!returnVal.Passed)
                     {
@@ -3139,7 +3140,8 @@ namespace MIMOTestPlan
                     markStream.Close();
 
                     string signalStudioSettingsFile = fileName.Replace(".WAVEFORM", ".HEADER");
-                    FileStream headerStream = new FileStream(filePath + signalStudioSettingsFile, FileMode.Open);
+                    // Read whole, so a bad line that throws leaves no file open.
+                    MemoryStream headerStream = new MemoryStream(File.ReadAllBytes(filePath + signalStudioSettingsFile));
                     BinaryReader headerRead = new BinaryReader(headerStream);
                     // The header layout is fixed offsets: skip 50 bytes, big-endian 8-byte sample
                     // rate, skip 4, RF marker byte, skip 1, ALC marker byte, skip 8, 8-byte RMS
@@ -3254,7 +3256,8 @@ namespace MIMOTestPlan
                     // The .ReadMe text file must list sample rate, RMS in dB, pulse marker and ALC
                     // hold marker, in that order and one per line, after the label text shown.
                     string signalStudioSettingsFile = fileName.Replace(".bin", ".ReadMe");
-                    FileStream headerStream = new FileStream(filePath + signalStudioSettingsFile, FileMode.Open);
+                    // Read whole, so a bad line that throws leaves no file open.
+                    MemoryStream headerStream = new MemoryStream(File.ReadAllBytes(filePath + signalStudioSettingsFile));
                     TextReader headerRead = new StreamReader(headerStream);
                     string line = headerRead.ReadLine();
                     arbSampleRate = Convert.ToDouble(line.Replace("Sample Rate (Hz):", "").TrimStart(" ".ToCharArray()));
@@ -3332,7 +3335,8 @@ namespace MIMOTestPlan
                     // Start by reading the file header to get the sample rate and rms level
 
                     string signalStudioSettingsFile = fileName.Replace(".WAVEFORM", ".HEADER");
-                    FileStream headerStream = new FileStream(filePath + signalStudioSettingsFile, FileMode.Open);
+                    // Read whole, so a bad line that throws leaves no file open.
+                    MemoryStream headerStream = new MemoryStream(File.ReadAllBytes(filePath + signalStudioSettingsFile));
                     BinaryReader headerRead = new BinaryReader(headerStream);
                     for (int count = 0; count < 50; count++)
                     {
@@ -3461,7 +3465,8 @@ namespace MIMOTestPlan
                     // Start by reading the ReadMe file to get the sample rate and rms level
 
                     string signalStudioSettingsFile = fileName.Replace(".bin", ".ReadMe");
-                    FileStream headerStream = new FileStream(filePath + signalStudioSettingsFile, FileMode.Open);
+                    // Read whole, so a bad line that throws leaves no file open.
+                    MemoryStream headerStream = new MemoryStream(File.ReadAllBytes(filePath + signalStudioSettingsFile));
                     TextReader headerRead = new StreamReader(headerStream);
                     string line = headerRead.ReadLine();
                     arbSampleRate = Convert.ToDouble(line.Replace("Sample Rate (Hz):", "").TrimStart(" ".ToCharArray()));

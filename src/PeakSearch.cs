@@ -37,6 +37,9 @@ namespace MIMOTestPlan
                 {
                     // Computes 10*log10(|x|^2 * 10), so a squared magnitude of 0.1 gives 0 dBm.
                     output[i] = (float)(10.0 * Math.Log10((value * 500.0 / 50.0)));
+                    // Log10(0) gives -infinity without throwing, so zero takes the floor here.
+                    if (float.IsNegativeInfinity(output[i]))
+                        output[i] = -1000.0f;
                 }
                 catch
                 {
