@@ -2384,26 +2384,26 @@ namespace MIMOTestPlan
 			if ( trackFrequencyChangesCheckBox.Checked )
 			{
 				if (numChannels > 1)
-					Freq2MHzControl.Value = Freq2MHzControl.Value + (decimal)deltaFreq;
+					Freq2MHzControl.Value = Math.Max(Freq2MHzControl.Minimum, Math.Min(Freq2MHzControl.Maximum, Freq2MHzControl.Value + (decimal)deltaFreq));
 				if (numChannels > 2)
-					Freq3MHzControl.Value = Freq3MHzControl.Value + (decimal)deltaFreq;
+					Freq3MHzControl.Value = Math.Max(Freq3MHzControl.Minimum, Math.Min(Freq3MHzControl.Maximum, Freq3MHzControl.Value + (decimal)deltaFreq));
 				if (numChannels > 3)
-					Freq4MHzControl.Value = Freq4MHzControl.Value + (decimal)deltaFreq;
+					Freq4MHzControl.Value = Math.Max(Freq4MHzControl.Minimum, Math.Min(Freq4MHzControl.Maximum, Freq4MHzControl.Value + (decimal)deltaFreq));
 			}
 
             // Same tracking rule for level. For example, changing channel 1 from -2 to -5 dBm
-            // lowers channels 2 to 4 by 3 dB, within the -130 to 19 dBm limits of the controls.
+            // lowers channels 2 to 4 by 3 dB. A step past a control's limits stops at the limit.
             double deltaAmp = (double)Amp_dBmControl.Value - mAmplitude;
             mAmplitude = Convert.ToDouble(Amp_dBmControl.Value);
             // Set New default values for other channels
 			if ( trackAmplitudeChangesCheckBox.Checked )
 			{
 				if (numChannels > 1)
-					AmpCh2_dBmControl.Value = AmpCh2_dBmControl.Value + (decimal)deltaAmp;
+					AmpCh2_dBmControl.Value = Math.Max(AmpCh2_dBmControl.Minimum, Math.Min(AmpCh2_dBmControl.Maximum, AmpCh2_dBmControl.Value + (decimal)deltaAmp));
 				if (numChannels > 2)
-					AmpCh3_dBmControl.Value = AmpCh3_dBmControl.Value + (decimal)deltaAmp;
+					AmpCh3_dBmControl.Value = Math.Max(AmpCh3_dBmControl.Minimum, Math.Min(AmpCh3_dBmControl.Maximum, AmpCh3_dBmControl.Value + (decimal)deltaAmp));
 				if (numChannels > 3)
-					AmpCh4_dBmControl.Value = AmpCh4_dBmControl.Value + (decimal)deltaAmp;
+					AmpCh4_dBmControl.Value = Math.Max(AmpCh4_dBmControl.Minimum, Math.Min(AmpCh4_dBmControl.Maximum, AmpCh4_dBmControl.Value + (decimal)deltaAmp));
 			}
             // Marker-based pulse mode is the default. The checkbox switches to waveform-based
             // blanking.

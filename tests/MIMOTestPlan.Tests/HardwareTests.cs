@@ -91,6 +91,11 @@ namespace MIMOTestPlan.Tests
                 Assert.Equal(5210e6, d.Vsg(0).RF.Frequency);
                 Assert.Equal(5310e6, d.Vsg(1).RF.Frequency);
                 Assert.Equal(-5.0, d.Vsg(1).RF.Level);
+                // A tracked step past channel 2's 6000 MHz limit stops at the limit.
+                d.Get<NumericUpDown>("Freq2MHzControl").Value = 5990;
+                d.Get<NumericUpDown>("FreqMHzControl").Value = 5230;
+                Assert.Equal(5230e6, d.Vsg(0).RF.Frequency);
+                Assert.Equal(6000e6, d.Vsg(1).RF.Frequency);
 
                 d.Get<CheckBox>("trackAmplitudeChangesCheckBox").Checked = false;
                 Assert.True(d.Get<NumericUpDown>("AmpCh2_dBmControl").Enabled);
