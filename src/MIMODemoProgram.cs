@@ -2256,9 +2256,10 @@ namespace MIMOTestPlan
         }
 
 		/// <summary>
-		/// Copies the resource strings, simulate flag and channel count from the form, opens the hardware, pushes
-		/// the current settings and loads the default waveform set. The channel count is locked
-		/// while hardware is open, because every per-channel array is walked up to numChannels.
+		/// Copies the resource strings, simulate flag and channel count from the form, opens the
+		/// hardware, pushes the current settings and loads the default waveform set. The channel
+		/// count is locked while hardware is open, because every per-channel array is walked up to
+		/// numChannels.
 		/// </summary>
 		private void initButton_Click(object sender, EventArgs e)
 		{
