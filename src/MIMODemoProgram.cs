@@ -2225,7 +2225,7 @@ namespace MIMOTestPlan
                         MessageBox.Show("Timeout measuring EVM");
                     }
                     // Query the rms EVM result
-                    string evmData = ((object)(vsa.Display.Traces[4].MeasurementData.Summary(2))).ToString();
+                    string evmData = vsa.Display.Traces[4].MeasurementData.Summary(2).ToString();
                     double evm = double.Parse(evmData);
                     // Converts percent EVM to dB: 1 % gives 20·log10(0.01) = -40 dB, and 3 % gives
                     // about -30.5 dB.
@@ -2703,7 +2703,7 @@ namespace MIMOTestPlan
                     = AgM9300TriggerEnum.AgM9300TriggerImmediate;
                 M9300.Apply();
                 M9300.ReferenceBase2.ProgrammableOutputTrigger2.Destination 
-                    = (AgM9300TriggerEnum)((int)triggerToSource + 2);
+                    = (AgM9300TriggerEnum)(triggerToSource + 2);
                 M9300.ReferenceBase2.ProgrammableOutputTrigger2.PulseWidth = 100e-6;
                 M9300.Apply();
 
@@ -3121,7 +3121,7 @@ namespace MIMOTestPlan
                         // Bytes are reversed because the file is big-endian. Dividing by 32768
                         // maps the range to -1.0 up to just under 1.0.
                         Array.Reverse(buffer);
-                        waveformData[count] = ((float)BitConverter.ToInt16(buffer, 0)) / 32768.0;
+                        waveformData[count] = BitConverter.ToInt16(buffer, 0) / 32768.0;
                     }
                     waveformread.Close();
                     waveformStream.Close();
@@ -3216,7 +3216,7 @@ namespace MIMOTestPlan
                     Array.Reverse(buffer);
                     // Scale is stored in percent. For example, 75 becomes 0.75, and a negative
                     // value falls back to 0.9.
-                    arbScale = ((float)BitConverter.ToSingle(buffer, 0)) / 100.0f;
+                    arbScale = BitConverter.ToSingle(buffer, 0) / 100.0f;
                     if (arbScale < 0)
                         arbScale = 0.9;
 
@@ -3401,7 +3401,7 @@ namespace MIMOTestPlan
                     buffer = new byte[4];
                     buffer = headerRead.ReadBytes(4);
                     Array.Reverse(buffer);
-                    arbScale = ((float)BitConverter.ToSingle(buffer, 0)) / 100.0f;
+                    arbScale = BitConverter.ToSingle(buffer, 0) / 100.0f;
 
                     headerRead.Close();
                     headerStream.Close();
@@ -3435,7 +3435,7 @@ namespace MIMOTestPlan
                     {
                         buffer = waveformread.ReadBytes(2);
                         Array.Reverse(buffer);
-                        waveformData[count] = ((float)BitConverter.ToInt16(buffer, 0)) / 32768.0;
+                        waveformData[count] = BitConverter.ToInt16(buffer, 0) / 32768.0;
                     }
                     waveformread.Close();
                     waveformStream.Close();

@@ -30,8 +30,8 @@ namespace MIMOTestPlan
             double value;
             for (int i = 0, j = 0; i < points; i++)
             {
-                double dReal = (double)data[j++];
-                double dImg = isComplex == true ? (double)data[j++] : 0;
+                double dReal = data[j++];
+                double dImg = isComplex == true ? data[j++] : 0;
                 value = dReal * dReal + dImg * dImg;
                 try
                 {
