@@ -2244,12 +2244,12 @@ namespace MIMOTestPlan
             testStatusLabel.Text = "Measuring";
             // The array has four entries, so measEVM can store a range for every channel. The
             // values are overwritten by measEVM before use.
-            double[] peakLevels = new double[4] { -99.0, -99.0, -99.0, -99.0 };
+            double[] ranges = new double[4] { -99.0, -99.0, -99.0, -99.0 };
             sw.Reset();
             sw.Start();
-            measEVM(false, ref peakLevels);
+            measEVM(false, ref ranges);
             addResultsFooter("EVM speed: ",sw.ElapsedMilliseconds);
-            measSEM(false, peakLevels);
+            measSEM(false, ranges);
             testStatusLabel.Text = "Measurement Complete";
             resultsBox.Text = resultsString;
             Cursor.Current = Cursors.Default;
